@@ -23,7 +23,6 @@ public class LevelsScript : MonoBehaviour
     void Update()
     {
        
-        // Both Escape blocks run on the same key press.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             AdController.initAdWithSectionId("YOUR_AD_SECTION_ID", AdController.TYPE_DISPLAY);
@@ -31,12 +30,6 @@ public class LevelsScript : MonoBehaviour
             Application.LoadLevel("ManuScene");
         }
 
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-             Application.LoadLevel("ManuScene");
-              AdController.initAdWithSectionId("YOUR_AD_SECTION_ID", AdController.TYPE_DISPLAY);
-              AdController.loadAd();
-        }
         ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         if (Physics.Raycast(ray, out hit))
         {
@@ -46,8 +39,12 @@ public class LevelsScript : MonoBehaviour
                 if (hit.collider.tag == "levels")
                 {
                     ButtonSelector(hit.collider.name,false);
-                    // The collider name sets the enemy count for the level: 8 plus 2 per step,
-                    // e.g. "3" gives 12. Names outside "1" to "10" leave the previous count.
+                    // The collider name sets the enemy count for the level: 6 plus 2 per step,
+                    // e.g. "3" gives 12. Names outside "0" to "10" leave the previous count.
+                    if (hit.collider.name == "0")
+                    {
+                        DeadEnemyCountScritp.totalEnimies = 6;
+                    }
                     if (hit.collider.name == "1")
                     {
                         DeadEnemyCountScritp.totalEnimies = 8;

@@ -82,6 +82,7 @@ namespace UnityEngine
         internal bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public void SetActive(bool value) { activeSelf = value; }
         public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
 
         public T AddComponent<T>() where T : Component, new()
         {
