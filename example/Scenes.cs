@@ -8,6 +8,7 @@ public static class Scenes
     {
         Host.scenes["ManuScene"] = ManuScene;
         Host.scenes["LevelsScene"] = LevelsScene;
+        Host.scenes["Demo 1"] = Demo1;
     }
 
     static void ManuScene()
@@ -39,6 +40,77 @@ public static class Scenes
             s.levels[n].GetComponent<BoxCollider>().enabled = false;
         }
         Button("back", null, -6, -4);
+    }
+
+    // Every level plays this scene with DeadEnemyCountScritp.totalEnimies soldiers.
+    static void Demo1()
+    {
+        GameObject ncam = Camera("ncam", "MainCamera"), gcam = Camera("gcam", "Untagged"), uicam = Camera("uicam", "uicam");
+        GameObject player = Obj("Player", null, 0, 0, -5);
+        player.tag = "Player";
+        player.AddComponent<GunHanddle>();
+        player.AddComponent<FPSInputController>();
+        player.AddComponent<PlayerrottationHandling>();
+
+        GameObject manager = Obj("GameManager");
+        GAMEStates states = manager.AddComponent<GAMEStates>();
+        states.failed = Obj("failed");
+        states.pause = Obj("pause");
+        states.complete = Obj("complete");
+        states.exit = Obj("exit");
+        states.loading = Obj("loading");
+        foreach (GameObject panel in new[] { states.failed, states.pause, states.complete, states.exit, states.loading }) panel.SetActive(false);
+        states.butttons = Obj("butttons");
+        states.sitbutttons = Obj("sitbutttons");
+        states.allmanus = Obj("allmanus");
+        states.mi = Obj("mi").AddComponent<TextMesh>();
+        states.player = player;
+        PlayerHealthScript health = manager.AddComponent<PlayerHealthScript>();
+        health.health = Obj("healthtext").AddComponent<TextMesh>();
+        health.player = player;
+        manager.AddComponent<DeadEnemyCountScritp>();
+        Button("airfire", states.butttons, -20, 10, 1);
+
+        // The notice is a prefab: it stands outside the scene until a soldier copies it.
+        GameObject notice = Obj("notice");
+        notice.AddComponent<SpriteRenderer>();
+        Host.objects.Remove(notice);
+        RuntimeAnimatorController walk = new RuntimeAnimatorController { name = "walk", states = new[] { ("walk", 30) } };
+        RuntimeAnimatorController combat = new RuntimeAnimatorController { name = "combat", states = new[] { ("aim", 40), ("fireing", 10) } };
+        for (int n = 1; n <= DeadEnemyCountScritp.totalEnimies; n++)
+        {
+            // Each soldier walks along +z to its own cover, so it keeps its place on screen.
+            GameObject group = Obj("group" + n, null, 4 * n, 0, 30), soldier = Obj("soldier" + n, group);
+            Obj("meshbody", group);
+            SoldierScript s = soldier.AddComponent<SoldierScript>();
+            soldier.AddComponent<Animator>().runtimeAnimatorController = walk;
+            soldier.AddComponent<Rigidbody>();
+            Obj("Hips", soldier);
+            Obj("ArtilleryStrike", soldier).SetActive(false);
+            Obj("meshbody", soldier);
+            Obj("ragdoll", soldier).SetActive(false);
+            Obj("legs", soldier, 0, 0.5f).AddComponent<BoxCollider>();
+            Obj("body", soldier, 0, 1.5f).AddComponent<BoxCollider>();
+            Obj("head", soldier, 0, 2.5f).AddComponent<BoxCollider>();
+            GameObject gun = Obj("gun", soldier);
+            s.gun = gun.AddComponent<EnemyGunScript>();
+            Clip(gun, "shot");
+            GameObject h = Obj("health", soldier);
+            h.SetActive(false);
+            EnemyHealthScript e = h.AddComponent<EnemyHealthScript>();
+            Clip(h, "hit");
+            e.enemypower = new Sprite[6];
+            for (int p = 0; p < 6; p++) e.enemypower[p] = new Sprite { name = "power" + (6 - p) };
+            e.dead = new AudioClip { name = "dead" };
+            e.headdead = new AudioClip { name = "headdead" };
+            Obj("bar-2", h).AddComponent<SpriteRenderer>().sprite = e.enemypower[0];
+            Obj("Reference", h);
+            s.b = combat;
+            s.u = notice;
+            GameObject cover = Obj("cover" + n, null, 4 * n, 0, 34);
+            Obj("Enemycolider", cover).AddComponent<BoxCollider>().isTrigger = true;
+            s.lookater(cover.transform);
+        }
     }
 
     // A new object at (x, y, z) from its parent's position.

@@ -9,13 +9,12 @@ using UnityEngine;
 // Each test opens its scene afresh, as the example does, with the statics that outlive scenes set back.
 public abstract class GameTest
 {
-    protected readonly StringWriter output = new StringWriter(), errors = new StringWriter();
+    protected readonly StringWriter output = new StringWriter();
 
     protected GameTest()
     {
         Scenes.Register();
         Console.SetOut(output);
-        Console.SetError(errors);
     }
 
     protected static void Open(string scene, int opl = 0, int enemies = 6)

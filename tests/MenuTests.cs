@@ -46,7 +46,7 @@ public class MenuTests : GameTest
         Assert.Equal(10, DeadEnemyCountScritp.totalEnimies);
         Assert.False(bg.activeSelf);
         Assert.True(loading.activeSelf);
-        Assert.Contains("'Demo 1'", errors.ToString());
+        Assert.Equal("Demo 1", Host.scene);
 
         Run("load LevelsScene", "frames 1", "click 0");
         Assert.Equal(6, DeadEnemyCountScritp.totalEnimies);
