@@ -44,7 +44,7 @@ public static class Program
                 + ", missiles " + GAMEStates.missiles + ", playerhealth " + PlayerHealthScript.playerhealth + ", ispauseActive " + GAMEStates.ispauseActive
                 + ", issita " + GAMEStates.issita + ", volume " + AudioListener.volume);
         }
-        else if (new[] { "click", "show", "call" }.Contains(w[0]) && w.Length > 1 && !g)
+        else if (new[] { "click", "show", "call", "turn" }.Contains(w[0]) && w.Length > 1 && !g)
         {
             Console.WriteLine("no object " + w[1]);
         }
@@ -55,6 +55,11 @@ public static class Program
             Host.Frame();
             Input.buttonUp = true;
             Host.Frame();
+        }
+        else if (w[0] == "turn" && w.Length == 3 && float.TryParse(w[2], out float yaw))
+        {
+            Vector3 e = g.transform.localEulerAngles;
+            g.transform.localEulerAngles = new Vector3(e.x, yaw, e.z);
         }
         else if (w[0] == "show" && w.Length == 2)
         {

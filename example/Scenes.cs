@@ -71,11 +71,45 @@ public static class Scenes
         manager.AddComponent<DeadEnemyCountScritp>();
         Button("airfire", states.butttons, -20, 10, 1);
 
+        // The moves: the left point c3, the right point c1, and c2 where the player stands.
+        GameObject c3 = Obj("c3", null, -6, 0, -5), c1 = Obj("c1", null, 6, 0, -5), c2 = Obj("c2", null, 0, 0, -5);
+        GameObject moves = Obj("movebuttons");
+        Button("left", moves, -20, 6, 1);
+        Button("right", moves, -20, 2, 1);
+        PlayerMovement2 move = Obj("PlayerMovement2").AddComponent<PlayerMovement2>();
+        GameObject walkgroup = Obj("walkgroup");
+        move.soldier = Obj("walker", walkgroup, 0, 0, -5);
+        move.soldier.AddComponent<SimpleAnimController>().movement = move;
+        walkgroup.SetActive(false);
+        move.player = player;
+        move.c3 = c3;
+        move.c1 = c1;
+        move.c2 = c2;
+        move.buttons = moves;
+        move.ncam = ncam;
+        move.gcam = gcam;
+        Playermovement walk = Obj("Playermovement").AddComponent<Playermovement>();
+        walk.soljer = Obj("soljer", null, 0, 0, -5);
+        walk.soljercam = Camera("soljercam", "Untagged");
+        walk.soljercam.SetActive(false);
+        walk.uicam = uicam.GetComponent<Camera>();
+        walk.player = player;
+        walk.ncam = ncam;
+        walk.gcam = gcam;
+        walk.c3 = c3;
+        walk.c1 = c1;
+        walk.c2 = c2;
+        walk.changeGun = Obj("changeGun");
+        lookat look = Obj("lookat", null, 0, 0, 60).AddComponent<lookat>();
+        look.firstlocation = Obj("first", null, 10, 0, 60).transform;
+        look.secondlocation = Obj("second", null, 0, 0, 70).transform;
+        look.thirdlocation = Obj("third", null, -10, 0, 60).transform;
+
         // The notice is a prefab: it stands outside the scene until a soldier copies it.
         GameObject notice = Obj("notice");
         notice.AddComponent<SpriteRenderer>();
         Host.objects.Remove(notice);
-        RuntimeAnimatorController walk = new RuntimeAnimatorController { name = "walk", states = new[] { ("walk", 30) } };
+        RuntimeAnimatorController walking = new RuntimeAnimatorController { name = "walk", states = new[] { ("walk", 30) } };
         RuntimeAnimatorController combat = new RuntimeAnimatorController { name = "combat", states = new[] { ("aim", 40), ("fireing", 10) } };
         for (int n = 1; n <= DeadEnemyCountScritp.totalEnimies; n++)
         {
@@ -83,7 +117,7 @@ public static class Scenes
             GameObject group = Obj("group" + n, null, 4 * n, 0, 30), soldier = Obj("soldier" + n, group);
             Obj("meshbody", group);
             SoldierScript s = soldier.AddComponent<SoldierScript>();
-            soldier.AddComponent<Animator>().runtimeAnimatorController = walk;
+            soldier.AddComponent<Animator>().runtimeAnimatorController = walking;
             soldier.AddComponent<Rigidbody>();
             Obj("Hips", soldier);
             Obj("ArtilleryStrike", soldier).SetActive(false);
