@@ -332,10 +332,11 @@ namespace UnityEngine
                 if (!m.started) { m.started = true; m.Send("Start"); }
                 m.Send("Update");
             }
+            List<BoxCollider> triggers = all.Select(t => t.GetComponent<BoxCollider>()).Where(c => c && c.isTrigger).ToList();
             foreach (GameObject o in all.Where(o => o.GetComponent<Rigidbody>() && o.activeInHierarchy))
             {
                 Rigidbody r = o.GetComponent<Rigidbody>();
-                foreach (BoxCollider c in all.Select(t => t.GetComponent<BoxCollider>()).Where(c => c && c.isTrigger))
+                foreach (BoxCollider c in triggers)
                 {
                     Vector3 d = o.transform.position - c.transform.position;
                     if (!c.enabled || !c.gameObject.activeInHierarchy || Math.Abs(d.x) > c.size.x / 2 || Math.Abs(d.y) > c.size.y / 2 || Math.Abs(d.z) > c.size.z / 2) r.inside.Remove(c);

@@ -97,12 +97,9 @@ public class BattleTests : GameTest
     {
         Open("Demo 1");
         Run("call GameManager ispause true", "click soldier1/head", "call GameManager ispause false");
-        Input.mousePosition = Find("soldier1/head").transform.position;
-        Input.buttonDown = true;
-        Host.Frame();
+        Press("soldier1/head");
         Run("call Player Ongamecomplete");
-        Input.buttonUp = true;
-        Host.Frame();
+        Release();
         Assert.False(Find("soldier1/health").activeSelf);
 
         Run("click soldier1/head");

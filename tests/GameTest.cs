@@ -36,5 +36,19 @@ public abstract class GameTest
 
     protected static GameObject Find(string path) { return Program.Find(path); }
 
+    // The two halves of the example's click, for what a test does between them.
+    protected static void Press(string path)
+    {
+        Input.mousePosition = Find(path).transform.position;
+        Input.buttonDown = true;
+        Host.Frame();
+    }
+
+    protected static void Release()
+    {
+        Input.buttonUp = true;
+        Host.Frame();
+    }
+
     protected int Count(string text) { return Regex.Matches(output.ToString(), Regex.Escape(text)).Count; }
 }

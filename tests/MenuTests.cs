@@ -13,14 +13,11 @@ public class MenuTests : GameTest
         Assert.Equal(1, Count("loadAd"));
 
         GameObject play = Find("Play");
-        Input.mousePosition = play.transform.position;
-        Input.buttonDown = true;
-        Host.Frame();
+        Press("Play");
         Assert.Equal(Color.gray, play.GetComponent<SpriteRenderer>().color);
         Assert.True(Find("ManuScene").GetComponent<AudioSource>().isPlaying);
         Assert.Equal("ManuScene", Host.scene);
-        Input.buttonUp = true;
-        Host.Frame();
+        Release();
         Assert.Equal(Color.white, play.GetComponent<SpriteRenderer>().color);
         Assert.Equal("LevelsScene", Host.scene);
         Assert.Equal(2, Count("loadAd"));

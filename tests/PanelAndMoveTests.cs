@@ -73,9 +73,7 @@ public class PanelAndMoveTests : GameTest
     public void MovesWalkToTheCoverAndPlaceThePlayerAboveIt()
     {
         Open("Demo 1");
-        Input.mousePosition = Find("soldier1/head").transform.position;
-        Input.buttonDown = true;
-        Host.Frame();
+        Press("soldier1/head");
         Run("call PlayerMovement2 LeftButton");
         Assert.False(Find("movebuttons").activeSelf || Find("ncam").activeSelf || Find("gcam").activeSelf || Moving());
         Assert.True(Find("walkgroup").activeSelf);
@@ -84,8 +82,7 @@ public class PanelAndMoveTests : GameTest
         Assert.False(Find("walkgroup").activeSelf);
         Assert.True(Find("movebuttons").activeSelf && Find("ncam").activeSelf && Find("gcam").activeSelf && Moving());
         Assert.True(new Vector3(-6, 2, -5) == Find("Player").transform.position);
-        Input.buttonUp = true;
-        Host.Frame();
+        Release();
         Assert.Equal(0, DeadEnemyCountScritp.deadEnemy);
 
         Run("call PlayerMovement2 RightButton");
