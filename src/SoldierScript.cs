@@ -93,9 +93,9 @@ public class SoldierScript : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                // Every live soldier runs this check, so one click on "airfire" spends one missile
-                // per soldier while missiles remain.
-                if (hit.collider.name == "airfire")
+                // Every live soldier not yet struck runs this check, so one click on "airfire"
+                // spends one missile per soldier while missiles remain.
+                if (hit.collider.name == "airfire" && i == 0)
                 {
                     if (GAMEStates.missiles >= 1)
                     {

@@ -151,6 +151,12 @@ public class BattleTests : GameTest
         Assert.Equal("0", Find("mi").GetComponent<TextMesh>().text);
         Run("click airfire");
         Assert.Null(Find("notice(Clone)"));
+
+        // A soldier already struck spends no second missile.
+        Open("Demo 1", enemies: 20);
+        for (int n = 1; n < 20; n++) Run("click soldier" + n + "/head");
+        Run("click airfire", "frames 5", "click airfire");
+        Assert.Equal(1, GAMEStates.missiles);
     }
 
     [Fact]
