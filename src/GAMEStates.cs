@@ -25,14 +25,14 @@ public class GAMEStates : MonoBehaviour
 	/// Shared pause flag read by every SoldierScript to freeze animation and movement.
 	/// </summary>
 	public static bool ispauseActive;
-    int i;
+    int opl;
 
 
 	void Start () 
 	{
         // "opl" holds the highest unlocked level index; read once so iscomplete can compare
         // against it.
-        i = PlayerPrefs.GetInt("opl");
+        opl = PlayerPrefs.GetInt("opl");
 
         // Larger levels get missiles: 16 or 18 enemies give 1, 20 or more give 2.
         if (DeadEnemyCountScritp.totalEnimies >= 16)
@@ -131,41 +131,41 @@ public class GAMEStates : MonoBehaviour
         // Unlocks the next level only when finishing the currently highest unlocked one; replaying
         // an earlier level never changes "opl". Each enemy count maps to one level index, e.g. 10
         // enemies with opl 2 stores 3.
-        if (DeadEnemyCountScritp.totalEnimies == 6 && i == 0)
+        if (DeadEnemyCountScritp.totalEnimies == 6 && opl == 0)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 8 && i == 1)
+        else if (DeadEnemyCountScritp.totalEnimies == 8 && opl == 1)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 10 && i == 2)
+        else if (DeadEnemyCountScritp.totalEnimies == 10 && opl == 2)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 12 && i == 3)
+        else if (DeadEnemyCountScritp.totalEnimies == 12 && opl == 3)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 14 && i == 4)
+        else if (DeadEnemyCountScritp.totalEnimies == 14 && opl == 4)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 16 && i == 5)
+        else if (DeadEnemyCountScritp.totalEnimies == 16 && opl == 5)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 18 && i == 6)
+        else if (DeadEnemyCountScritp.totalEnimies == 18 && opl == 6)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 20 && i == 7)
+        else if (DeadEnemyCountScritp.totalEnimies == 20 && opl == 7)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
-        else if (DeadEnemyCountScritp.totalEnimies == 22 && i == 8)
+        else if (DeadEnemyCountScritp.totalEnimies == 22 && opl == 8)
         {
-            PlayerPrefs.SetInt("opl", i + 1);
+            PlayerPrefs.SetInt("opl", opl + 1);
         }
             
 		butttons.SetActive(false);
