@@ -160,12 +160,12 @@ public class EnemyHealthScript : MonoBehaviour {
 				}
 	}
 	/// <summary>
-	/// Arguments are head, body, legs in that order; each flag is consumed on the next Update.
+	/// Each flag is consumed on the next Update.
 	/// </summary>
-	public void resetvalues( bool a , bool b ,bool c)
+	public void resetvalues( bool head , bool body ,bool legs)
 	{
-		shoothead = a;
-		shootbody = b;
-		shootlegs = c;
+		shoothead = head;
+		shootbody = body;
+		shootlegs = legs;
 	}
 }
