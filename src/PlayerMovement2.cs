@@ -70,8 +70,7 @@ public class PlayerMovement2 : MonoBehaviour
         gcam.SetActive(a);
 		    player.GetComponent<FPSInputController>().enabled=true;
 		soldier.transform.parent.gameObject.SetActive(!a);
-		Vector3 o = new Vector3(0,2,0);
-		player.transform.position=soldier.transform.position+o;
+		player.transform.position=soldier.transform.position+new Vector3(0,2,0);
 		player.GetComponent<FPSInputController>().enabled=true;
     }
 }

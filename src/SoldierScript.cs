@@ -104,8 +104,7 @@ public class SoldierScript : MonoBehaviour
                     }
 					else if(DeadEnemyCountScritp.totalEnimies < 16)
 					{
-                        GameObject d = Instantiate(u, u.transform.position, Quaternion.identity) as GameObject;
-					    Destroy(d, 1.0f);
+                        Destroy(Instantiate(u, u.transform.position, Quaternion.identity), 1.0f);
 					}
                 }
             }
